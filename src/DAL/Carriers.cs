@@ -14,7 +14,7 @@ namespace LanleRia.DAL
         /// <summary>
         /// The stored fields of a job opening, as parameters named after their columns.
         /// </summary>
-        private static SqliteParameter[] CarrierParameters(Entities.Carriers objCarriers, DateTime now)
+        private static SqliteParameter[] CarrierParameters(Entities.Carriers objCarriers)
         {
             return new[]
             {
@@ -48,7 +48,7 @@ namespace LanleRia.DAL
                 new SqliteParameter("@OrderNo", objCarriers.OrderNo),
                 new SqliteParameter("@CreatedBy", objCarriers.CreatedBy),
                 new SqliteParameter("@UpdatedBy", objCarriers.UpdatedBy),
-                new SqliteParameter("@Now", now),
+                new SqliteParameter("@Now", DateTime.Now),
             };
         }
 
@@ -60,7 +60,7 @@ namespace LanleRia.DAL
         /// </summary>
         public long InsertCarriers(Entities.Carriers objCarriers, ref string ImageUrl)
         {
-            SqliteParameter[] parameters = CarrierParameters(objCarriers, DateTime.Now);
+            SqliteParameter[] parameters = CarrierParameters(objCarriers);
             if (objCarriers.CarrierId == 0)
             {
                 ImageUrl = "";
