@@ -75,7 +75,8 @@ namespace LanleRia.DAL
                 RETURNING CarrierId", parameters));
             }
 
-            object storedImage = DBHelper.ExecuteScalar("SELECT ImageURL FROM Carriers WHERE CarrierId = @CarrierId", parameters[0]);
+            object storedImage = DBHelper.ExecuteScalar("SELECT ImageURL FROM Carriers WHERE CarrierId = @CarrierId",
+                new SqliteParameter("@CarrierId", objCarriers.CarrierId));
             int updated = DBHelper.ExecuteNonQuery(@"UPDATE Carriers SET JobTitle = @JobTitle, ShortDescription = @ShortDescription,
                 JobDescription = @JobDescription, EmploymentType = @EmploymentType, ExperienceLevel = @ExperienceLevel,
                 NoOfPositions = @NoOfPositions, NoOfPeopleToHire = @NoOfPeopleToHire, HiringTimeline = @HiringTimeline,
