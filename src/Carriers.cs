@@ -122,9 +122,7 @@ namespace LanleRia.BLL
                     // ExperienceLevel, ImageURL, CreatedBy and UpdatedBy use ?.ToString(), so a
                     // DBNull in those columns yields "" rather than null.
                     objcarriers.ExperienceLevel = dr["ExperienceLevel"]?.ToString();
-                    // NoOfPositions has no DBNull check here, so a null in that column throws. The
-                    // paged mapping below defaults it to 0 instead.
-                    objcarriers.NoOfPositions = Convert.ToInt32(dr["NoOfPositions"]);
+                    objcarriers.NoOfPositions = dr["NoOfPositions"] != DBNull.Value ? Convert.ToInt32(dr["NoOfPositions"]) : 0;
                     objcarriers.NoOfPeopleToHire = dr["NoOfPeopleToHire"] != DBNull.Value ? Convert.ToInt32(dr["NoOfPeopleToHire"]) : 0;
                     objcarriers.HiringTimeline = dr["HiringTimeline"] != DBNull.Value ? dr["HiringTimeline"].ToString() : null;
                     objcarriers.SkillId = dr["SkillId"] != DBNull.Value ? Convert.ToInt64(dr["SkillId"]) : 0;                                      

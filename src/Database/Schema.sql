@@ -95,7 +95,7 @@ CREATE TABLE Carriers (
     JobDescription TEXT,
     EmploymentType TEXT,
     ExperienceLevel TEXT,
-    NoOfPositions INTEGER NOT NULL DEFAULT 0,
+    NoOfPositions INTEGER,
     NoOfPeopleToHire INTEGER,
     HiringTimeline TEXT,
     SkillId INTEGER,

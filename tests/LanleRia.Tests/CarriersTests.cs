@@ -82,6 +82,9 @@ namespace LanleRia.Tests
             Entities.Carriers job = _carriers.GetCarriersById(id, ref status);
             Assert.Equal((int)SPLogStatus.SP_Success, status);
             Assert.Equal((id, "Pune", 5L, "C#", 7L, 2000m), (job.CarrierId, job.City, job.SkillId, job.Skills, job.OrderNo, job.SalaryMax));
+
+            Row("Carriers", new { JobTitle = "No positions stored" });
+            Assert.Equal((id + 1, 0), (Read(id + 1).CarrierId, Read(id + 1).NoOfPositions));
         }
 
         [Fact]
