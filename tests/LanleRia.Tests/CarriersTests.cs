@@ -84,7 +84,8 @@ namespace LanleRia.Tests
             Assert.Equal((id, "Pune", 5L, "C#", 7L, 2000m), (job.CarrierId, job.City, job.SkillId, job.Skills, job.OrderNo, job.SalaryMax));
 
             Row("Carriers", new { JobTitle = "No positions stored" });
-            Assert.Equal((id + 1, 0), (Read(id + 1).CarrierId, Read(id + 1).NoOfPositions));
+            Entities.Carriers unfilled = Read(id + 1);
+            Assert.Equal((id + 1, 0), (unfilled.CarrierId, unfilled.NoOfPositions));
         }
 
         [Fact]
