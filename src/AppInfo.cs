@@ -25,9 +25,7 @@ namespace LanleRia.BLL
         /// </summary>
         public long UpdateAppInfoDetails(LanleRia.Entities.AppInfo objAppInfo, ref string LayoutLogo, ref string faviconlogo, ref string Loginlogo)
         {
-            long functionReturnValue = 0;
-            functionReturnValue = _AppInfo.UpdateAppInfoDetails(objAppInfo, ref  LayoutLogo, ref faviconlogo, ref Loginlogo);
-            return functionReturnValue;
+            return _AppInfo.UpdateAppInfoDetails(objAppInfo, ref LayoutLogo, ref faviconlogo, ref Loginlogo);
         }
 
 
@@ -38,9 +36,7 @@ namespace LanleRia.BLL
         /// </summary>
         public long GetAppInfoEmail(ref string CompanyEmail)
         {
-            long functionReturnValue = 0;
-            functionReturnValue = _AppInfo.GetAppInfoEmail(ref CompanyEmail);
-            return functionReturnValue;
+            return _AppInfo.GetAppInfoEmail(ref CompanyEmail);
         }
 
         /// <summary>
