@@ -397,7 +397,7 @@ namespace LanleRia.BLL
         /// </summary>
         public LanleRia.Entities.PageDetails FEGetListMainLayout(ref LanleRia.Entities.AppInfo objAppInfo, ref List<LanleRia.Entities.MenuItems> lstMenuItems, ref List<LanleRia.Entities.MenuItems> lstMenuItems2, ref List<LanleRia.Entities.MenuItems> lstMenuItems3, ref List<LanleRia.Entities.MenuItems> lstMenuItems4, ref List<LanleRia.Entities.MenuItems> FooterMenuItems, ref List<LanleRia.Entities.MenuItems> lstQuickLinkItems, ref int status)
         {
-            LanleRia.Entities.PageDetails objResearchAreasInnerPages = new LanleRia.Entities.PageDetails();
+            LanleRia.Entities.PageDetails objMainLayout = new LanleRia.Entities.PageDetails();
 
             DataSet ds = _AppInfo.FEGetListMainLayout(ref status);
 
@@ -459,7 +459,7 @@ namespace LanleRia.BLL
                     // These four assignments run inside the loop, so they happen only when table 1
                     // has rows. With an empty menu the returned object's four menu lists stay at
                     // their defaults, while the footer and quick link lists are always set below.
-                    objResearchAreasInnerPages.lstMenuItems = lstMenuItems;
+                    objMainLayout.lstMenuItems = lstMenuItems;
 
                     if (Convert.ToInt32(dr["PageLevel"]) == 2)
                     {
@@ -480,7 +480,7 @@ namespace LanleRia.BLL
                         objMenuItem2.OtherUrl = dr["OtherUrl"] != DBNull.Value ? dr["OtherUrl"].ToString() : "";
                         lstMenuItems2.Add(objMenuItem2);
                     }
-                    objResearchAreasInnerPages.lstMenuItems2 = lstMenuItems2;
+                    objMainLayout.lstMenuItems2 = lstMenuItems2;
 
                     if (Convert.ToInt32(dr["PageLevel"]) == 3)
                     {
@@ -501,7 +501,7 @@ namespace LanleRia.BLL
                         objMenuItem3.OtherUrl = dr["OtherUrl"] != DBNull.Value ? dr["OtherUrl"].ToString() : "";
                         lstMenuItems3.Add(objMenuItem3);
                     }
-                    objResearchAreasInnerPages.lstMenuItems3 = lstMenuItems3;
+                    objMainLayout.lstMenuItems3 = lstMenuItems3;
                     if (Convert.ToInt32(dr["PageLevel"]) == 4)
                     {
                         LanleRia.Entities.MenuItems objMenuItem4 = new LanleRia.Entities.MenuItems();
@@ -521,7 +521,7 @@ namespace LanleRia.BLL
                         objMenuItem4.OtherUrl = dr["OtherUrl"] != DBNull.Value ? dr["OtherUrl"].ToString() : "";
                         lstMenuItems4.Add(objMenuItem4);
                     }
-                    objResearchAreasInnerPages.lstMenuItems4 = lstMenuItems4;
+                    objMainLayout.lstMenuItems4 = lstMenuItems4;
                 }
 
             }
@@ -552,7 +552,7 @@ namespace LanleRia.BLL
             }
             // Assigned outside the if, so the caller's list is attached even when the footer table
             // is empty.
-            objResearchAreasInnerPages.FooterMenuItems = FooterMenuItems;
+            objMainLayout.FooterMenuItems = FooterMenuItems;
             if (ds.Tables[3].Rows.Count != 0)
             {           
                 foreach (DataRow dr in ds.Tables[3].Rows)
@@ -577,10 +577,10 @@ namespace LanleRia.BLL
                 }               
             }
             // Attached unconditionally, like the footer list.
-            objResearchAreasInnerPages.lstQuickLinkItems = lstQuickLinkItems;
+            objMainLayout.lstQuickLinkItems = lstQuickLinkItems;
 
 
-            return objResearchAreasInnerPages;
+            return objMainLayout;
         }
         /// <summary>
         /// Reads through the page-details data layer, not the app-info one. status is not
