@@ -59,11 +59,9 @@ namespace LanleRia.BLL
         /// <param name="RegistrationId"></param>
         public long DeleteCarrierRegistration(long RegistrationId)
         {
-            long Result = 0;
             // There is no guard on the id here, unlike the lookups, so an id of 0 still reaches
             // the data layer.
-            Result = _CarrierRegistrations.DeleteCarrierRegistration(RegistrationId);
-            return Result;
+            return _CarrierRegistrations.DeleteCarrierRegistration(RegistrationId);
         }
 
 
@@ -75,11 +73,9 @@ namespace LanleRia.BLL
         /// <returns></returns>
         public long UpdateStatus(long RegistrationId, string Status)
         {
-            long Result = 0;
             // Status is handed over as given, with no check against a list of allowed values at
             // this layer.
-            Result = _CarrierRegistrations.UpdateStatus(RegistrationId, Status);
-            return Result;
+            return _CarrierRegistrations.UpdateStatus(RegistrationId, Status);
         }
 
 
@@ -94,14 +90,13 @@ namespace LanleRia.BLL
             // Created up front, so callers always get a non-null object. An empty one, with
             // RegistrationId 0, means no id, no row or more than one row.
             Entities.CarrierRegistrations objRegistration = new Entities.CarrierRegistrations();
-            DataTable dt = new DataTable();
 
 
             // An id of 0 is treated as "no registration" and skips the database call. status is
             // then left as the caller passed it.
             if (RegistrationId != 0)
             {
-                dt = _CarrierRegistrations.GetCarrierRegistrationById(RegistrationId, ref status);
+                DataTable dt = _CarrierRegistrations.GetCarrierRegistrationById(RegistrationId, ref status);
 
                 // Exactly one row is needed. Zero rows or duplicate rows both leave the empty
                 // object in place.

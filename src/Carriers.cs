@@ -43,10 +43,8 @@ namespace LanleRia.BLL
         /// <param name="CarrierId"></param>
         public long DeleteCarriers(long CarrierId)
         {
-            long Result = 0;
             // No guard on the id, so 0 is still sent to the data layer.
-            Result = _Carriers.DeleteCarriers(CarrierId);
-            return Result;
+            return _Carriers.DeleteCarriers(CarrierId);
         }
 
         /// <summary>
@@ -56,10 +54,8 @@ namespace LanleRia.BLL
         /// <returns></returns>
         public long UpdateCarrierstatus(long CarrierId)
         {
-            long Result = 0;           
             // Only the id is passed, so the data layer decides what the new status becomes.
-            Result = _Carriers.UpdateCarrierStatus(CarrierId);
-            return Result;
+            return _Carriers.UpdateCarrierStatus(CarrierId);
         }
 
 
@@ -70,10 +66,7 @@ namespace LanleRia.BLL
         public List<Entities.Carriers> GetCarriersList(ref int status)
         {
             List<Entities.Carriers> CarriersList = new List<Entities.Carriers>();
-            DataTable dtCarriers = new DataTable();
-            // Replaces the empty table created on the line above. That table is only a
-            // placeholder.
-            dtCarriers = _Carriers.GetCarriersList(ref status);
+            DataTable dtCarriers = _Carriers.GetCarriersList(ref status);
 
             if (dtCarriers.Rows.Count != 0)
             {
@@ -101,13 +94,12 @@ namespace LanleRia.BLL
             // Always returned non-null. A CarrierId of 0 means there was no id, no row or more
             // than one row.
             Entities.Carriers objcarriers = new Entities.Carriers();
-            DataTable dtCarriers = new DataTable();
 
 
             // A carrier id of 0 skips the lookup entirely, and status is not updated.
             if (carrierId != 0)
             {
-                dtCarriers = _Carriers.GetCarriersById(carrierId, ref status);
+                DataTable dtCarriers = _Carriers.GetCarriersById(carrierId, ref status);
 
                 // Only a single matching row is mapped. Duplicates are treated the same as no
                 // match.
