@@ -186,25 +186,25 @@ namespace LanleRia.BLL
                 //RealWorldInnerPages
                 DataTable dt = ds.Tables[0];
                 objRealWorldInnerPages.PageDetailId = Convert.ToInt64(dt.Rows[0]["PageDetailId"]);
-                objRealWorldInnerPages.Heading = (dt.Rows[0]["Heading"].ToString());
+                objRealWorldInnerPages.Heading = dt.Rows[0]["Heading"].ToString();
                 // A null Heading or Description becomes an empty string through DBNull.ToString.
-                objRealWorldInnerPages.Description = (dt.Rows[0]["Description"].ToString());
+                objRealWorldInnerPages.Description = dt.Rows[0]["Description"].ToString();
             }
             if (ds.Tables[1].Rows.Count == 1)
             {
                 //RealTransformingInnerPages
                 DataTable dt1 = ds.Tables[1];
                 objRealTransformingInnerPages.PageDetailId = Convert.ToInt64(dt1.Rows[0]["PageDetailId"]);
-                objRealTransformingInnerPages.Heading = (dt1.Rows[0]["Heading"].ToString());
-                objRealTransformingInnerPages.Description = (dt1.Rows[0]["Description"].ToString());
+                objRealTransformingInnerPages.Heading = dt1.Rows[0]["Heading"].ToString();
+                objRealTransformingInnerPages.Description = dt1.Rows[0]["Description"].ToString();
             }
             if (ds.Tables[2].Rows.Count == 1)
             {
                 //RealApplicationsInnerPages
                 DataTable dt2 = ds.Tables[2];
                 objRealApplicationsInnerPages.PageDetailId = Convert.ToInt64(dt2.Rows[0]["PageDetailId"]);
-                objRealApplicationsInnerPages.Heading = (dt2.Rows[0]["Heading"].ToString());
-                objRealApplicationsInnerPages.Description = (dt2.Rows[0]["Description"].ToString());
+                objRealApplicationsInnerPages.Heading = dt2.Rows[0]["Heading"].ToString();
+                objRealApplicationsInnerPages.Description = dt2.Rows[0]["Description"].ToString();
             }
             // Each menu row is routed by PageLevel into one of four lists. A row with level 2 and
             // PageParentId 5 lands only in lstMenuItems2, and the tree is rebuilt from
@@ -384,8 +384,8 @@ namespace LanleRia.BLL
                 //CustomPatners
                 DataTable dt = ds.Tables[7];
                 objCustomPatnersInnerPages.PageDetailId = Convert.ToInt64(dt.Rows[0]["PageDetailId"]);
-                objCustomPatnersInnerPages.Heading = (dt.Rows[0]["Heading"].ToString());
-                objCustomPatnersInnerPages.Description = (dt.Rows[0]["Description"].ToString());
+                objCustomPatnersInnerPages.Heading = dt.Rows[0]["Heading"].ToString();
+                objCustomPatnersInnerPages.Description = dt.Rows[0]["Description"].ToString();
             }
         }
 
